@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GameManagerScript : MonoBehaviour {
+	public static bool UpgradeGunClick;
+	public static bool isScene;
+}
