@@ -65,15 +65,14 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a method of the script by name, private or public, if it has one with these arguments.</summary>
-		public static bool Send(MonoBehaviour target, string method, params object[] args)
+		public static void Send(MonoBehaviour target, string method, params object[] args)
 		{
 			foreach (MethodInfo m in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				if (m.Name == method && m.GetParameters().Length == args.Length)
 				{
 					m.Invoke(target, args);
-					return true;
+					return;
 				}
-			return false;
 		}
 
 		/// <summary>One frame: new Starts, the player's input, Updates, due coroutines, then a pending load.</summary>
