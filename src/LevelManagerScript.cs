@@ -522,9 +522,9 @@ public class LevelManagerScript : MonoBehaviour
                 }
                 LoadingDelay();
             }
-            // Loading is cleared after the load starts, so later re-armed calls return at once
-            // instead of starting a second load.
-            if (LoadingSlider.value >= LoadingSlider.maxValue && !Application.isLoadingLevel)
+            // Loading is cleared after the load starts, so later re-armed calls, and this pass
+            // once its nested call has loaded, start no second load.
+            if (LoadingSlider.value >= LoadingSlider.maxValue && !Application.isLoadingLevel && Loading)
             {
                 IsLevelLoad(curLevelNum);
                 Loading = false;

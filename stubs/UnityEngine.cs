@@ -22,7 +22,7 @@ namespace UnityEngine
 		public static bool Quitting;
 		public static KeyCode? KeyDown, KeyUp;
 		internal static readonly List<Coroutine> Coroutines = new List<Coroutine>();
-		internal static string PendingLoad;
+		internal static readonly List<string> PendingLoads = new List<string>();
 		internal static readonly Dictionary<string, object> Prefs = new Dictionary<string, object>();
 
 		public static void Print(string line) { Out.WriteLine(line); }
@@ -33,7 +33,7 @@ namespace UnityEngine
 			Coroutines.Clear();
 			Prefs.Clear();
 			FrameCount = 0;
-			PendingLoad = null;
+			PendingLoads.Clear();
 			Quitting = false;
 			KeyDown = KeyUp = null;
 		}
@@ -41,14 +41,14 @@ namespace UnityEngine
 		public static void RequestLoad(string name)
 		{
 			if (Array.IndexOf(BuildList, name) < 0) { Print("error: scene " + name + " is not in the build list"); return; }
-			PendingLoad = name;
+			PendingLoads.Add(name);
 		}
 
 		public static void LoadNow(string name)
 		{
 			Objects.Clear();
 			Coroutines.Clear();
-			PendingLoad = null;
+			PendingLoads.Remove(name);
 			LoadedLevel = Array.IndexOf(BuildList, name);
 			Print("scene: " + name);
 			Builder(name);
@@ -75,7 +75,7 @@ namespace UnityEngine
 				}
 		}
 
-		/// <summary>One frame: new Starts, the player's input, Updates, due coroutines, then a pending load.</summary>
+		/// <summary>One frame: new Starts, the player's input, Updates, due coroutines, then the pending loads, in the order asked.</summary>
 		public static void Frame(Action input = null)
 		{
 			foreach (MonoBehaviour b in Behaviours(true))
@@ -86,7 +86,7 @@ namespace UnityEngine
 			foreach (Coroutine c in Coroutines.ToArray())
 				if (c.resumeFrame <= FrameCount) c.Step();
 			FrameCount++;
-			if (PendingLoad != null) LoadNow(PendingLoad);
+			while (PendingLoads.Count > 0) LoadNow(PendingLoads[0]);
 		}
 	}
 
@@ -245,7 +245,7 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 		public static int loadedLevel { get { return Engine.LoadedLevel; } }
-		public static bool isLoadingLevel { get { return Engine.PendingLoad != null; } }
+		public static bool isLoadingLevel { get { return Engine.PendingLoads.Count > 0; } }
 		public static void LoadLevel(string name) { Engine.RequestLoad(name); }
 		public static void OpenURL(string url) { Engine.Print("url: " + url); }
 

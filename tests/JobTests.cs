@@ -278,6 +278,7 @@ public class JobTests
 		Assert.Equal("levelCash hidden", Shown(output, "levelCash")[0]);
 		Assert.Equal(new[] { "LoadingImage hidden", "LoadingImage active" }, Shown(output, "LoadingImage"));
 		InOrder(output, "ads: showAd GameStart", "audio: LevelSelectSound", "LoadingImage active", "scene: Desert Scene");
+		Assert.Single(output.Split('\n'), line => line == "scene: Desert Scene");
 		Assert.Equal(2, PlayerPrefs.GetInt("LevelNumber"));
 	}
 
