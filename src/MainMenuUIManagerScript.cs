@@ -262,7 +262,7 @@ public class MainMenuUIManagerScript : MonoBehaviour
 					yield return new WaitForSeconds(1f);
 				}
 				Debug.Log("cccccccccccccc");
-				LoadingDelayEM();
+				StartCoroutine (EnumLoadingDelayEM());
 
 			}
 			// On the last step, the inner coroutine loads and clears Loading before the outer one
