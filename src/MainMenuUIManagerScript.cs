@@ -43,9 +43,8 @@ public class MainMenuUIManagerScript : MonoBehaviour
 		isExit = false;
 		GameManagerScript.UpgradeGunClick = false;
 		HPrevButton.SetActive(false);
-		// Zero also covers an unset key, so a balance of exactly 0 becomes 500 every time the menu
-		// starts.
-		if(PlayerPrefs.GetInt("Cash")==0){PlayerPrefs.SetInt("Cash",500);}
+		// Only a first run, with no balance saved yet, starts with 500; a spent balance of 0 stays.
+		if(!PlayerPrefs.HasKey("Cash")){PlayerPrefs.SetInt("Cash",500);}
 		totalCashText.text=PlayerPrefs.GetInt("Cash").ToString();
 		
 	}

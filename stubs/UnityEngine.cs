@@ -217,6 +217,7 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Engine.Prefs[key] = value; }
 		public static string GetString(string key) { object v; return Engine.Prefs.TryGetValue(key, out v) && v is string ? (string)v : ""; }
 		public static void SetString(string key, string value) { Engine.Prefs[key] = value; }
+		public static bool HasKey(string key) { return Engine.Prefs.ContainsKey(key); }
 	}
 
 	public static class Input
