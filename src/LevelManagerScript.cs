@@ -572,7 +572,7 @@ public class LevelManagerScript : MonoBehaviour
             {
                 // Text is appended, so it builds on whatever the Text already held.
                 storySceneOneText.text += letter;
-                TypingSoundCntorl();
+                TypingSoundControl();
                 yield return new WaitForSeconds(0.08f);
             }
 
@@ -583,7 +583,7 @@ public class LevelManagerScript : MonoBehaviour
             foreach (char letter in storySceneTwoStrng.ToCharArray())
             {
                 storySceneTwoText.text += letter;
-                TypingSoundCntorl();
+                TypingSoundControl();
                 yield return new WaitForSeconds(0.08f);
             }
             btnLetsPlayS2.interactable = true;
@@ -593,7 +593,7 @@ public class LevelManagerScript : MonoBehaviour
             foreach (char letterTwo in storySceneThreeStrng.ToCharArray())
             {
                 storySceneThreeText.text += letterTwo;
-                TypingSoundCntorl();
+                TypingSoundControl();
                 yield return new WaitForSeconds(0.08f);
             }
             btnLetsPlayS3.interactable = true;
@@ -603,7 +603,7 @@ public class LevelManagerScript : MonoBehaviour
             foreach (char letter in storySceneFourStrng.ToCharArray())
             {
                 storySceneFourText.text += letter;
-                TypingSoundCntorl();
+                TypingSoundControl();
                 yield return new WaitForSeconds(0.08f);
             }
             btnLetsPlayS4.interactable = true;
@@ -687,7 +687,7 @@ public class LevelManagerScript : MonoBehaviour
 
         }
     }
-    public void TypingSoundCntorl()
+    public void TypingSoundControl()
     {
         if (PlayerPrefs.GetInt("sound") == 1)
         {
