@@ -590,9 +590,9 @@ public class LevelManagerScript : MonoBehaviour
         }
         if (sceneIndexer == 2)
         {
-            foreach (char letterTwo in storySceneThreeStrng.ToCharArray())
+            foreach (char letter in storySceneThreeStrng.ToCharArray())
             {
-                storySceneThreeText.text += letterTwo;
+                storySceneThreeText.text += letter;
                 TypingSoundControl();
                 yield return new WaitForSeconds(0.08f);
             }
